@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no behaviour of its own.
+/// </summary>
+public class removeUIButtons : MonoBehaviour {
+
+	void Awake () {
+		
+	}
+	
+
+
+}
