@@ -16,6 +16,7 @@ public static class Scenes
 
     public static SettingsScript settings;  // the settings screen's script, while that scene is loaded
     public static Text fpsLabel;            // the game scene's FPS label
+    public static readonly float[] VILLAGES = { -270, -120, 80, 260, 380 };
 
     // Makes SceneManager.LoadScene build the scenes here
     public static void install()
@@ -234,8 +235,7 @@ public static class Scenes
         }
         make("Right Shore").AddComponent<ShoreBehaviour>().whichShore = 0;
         make("Left Shore").AddComponent<ShoreBehaviour>().whichShore = 1;
-        float[] villages = { -270, -120, 80, 260, 380 };
-        foreach (float x in villages)
+        foreach (float x in VILLAGES)
         {
             GameObject village = make("Village", x: x, tag: "Village");
             box(village, 2, 1.2f);

@@ -719,6 +719,11 @@ public class GameControl : MonoBehaviour
     {
         for (int i = 0; i < bases; i++)
         {
+            //the icons of the extra islands stay hidden in the LITE version
+            if (i >= 3 && getBoolPref("lite version", true))
+            {
+                continue;
+            }
             if(airstrip[i].GetComponent<AirstripModel>().getStatus() == AirstripModel.JAP)
             {
                 //red

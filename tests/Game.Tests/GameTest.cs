@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test loads a scene afresh, as the example does, on empty preferences and a seeded
+// random generator, so runs repeat.
+public abstract class GameTest
+{
+    protected Host host;
+
+    protected GameTest()
+    {
+        PlayerPrefs.file = null;
+        PlayerPrefs.DeleteAll();
+        Time.timeScale = 1;
+        Input.acceleration = new Vector3(0, 0, 0);
+    }
+
+    protected void play(int seed = 1, int scene = Scenes.GAME)
+    {
+        UnityEngine.Random.InitState(seed);
+        host = new Host(scene);
+    }
+
+    protected static GameControl game { get { return GameControl.instance; } }
+    protected static AircraftModel player { get { return game.getPlayerTransform().GetComponent<AircraftModel>(); } }
+    protected static ObjectPool pool { get { return ObjectPool.instance; } }
+
+    protected void controls(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            host.apply(line);
+        }
+    }
+
+    protected void wait(float seconds)
+    {
+        host.wait(seconds);
+    }
+
+    // Steps until the condition holds; false if it did not within the time given
+    protected static bool waitFor(Func<bool> condition, float seconds)
+    {
+        for (int i = (int)(seconds / Time.fixedDeltaTime); i > 0 && !condition(); i--)
+        {
+            EngineLoop.Step();
+        }
+        return condition();
+    }
+
+    protected static AirstripModel strip(int i)
+    {
+        return pool.getAirstrips()[i].GetComponent<AirstripModel>();
+    }
+
+    // The live structures of a base that stand now
+    protected static List<GameObject> standing(int i)
+    {
+        AirstripModel model = strip(i);
+        var found = new List<GameObject>();
+        foreach (GameObject structure in model.getStatus() == AirstripModel.USA ? model.airstripObjectsUSA : model.airstripObjectsJAP)
+        {
+            if (structure.activeSelf)
+            {
+                found.Add(structure);
+            }
+        }
+        return found;
+    }
+
+    protected static int active(List<GameObject> objects)
+    {
+        return objects.FindAll(o => o.activeSelf).Count;
+    }
+
+    // Hands out a pooled object as the scripts do: switched on, then placed
+    protected static GameObject spawn(GameObject pooled, float x, float y)
+    {
+        pooled.SetActive(true);
+        pooled.transform.position = new Vector3(x, y, 0);
+        return pooled;
+    }
+
+    // Fires a pooled bullet as the guns do: placed, then given an impulse of 20 along the direction
+    protected static void fire(GameObject bullet, float x, float y, float dx, float dy)
+    {
+        spawn(bullet, x, y).GetComponent<Rigidbody2D>().AddForce(new Vector2(dx, dy).normalized * 20, ForceMode2D.Impulse);
+    }
+
+    // Retires, which pauses the game and shows the score and kill counts
+    protected static int retireScore()
+    {
+        game.quitGame();
+        return int.Parse(game.finalScoreText.text);
+    }
+
+    // A private value of a script, for the rules the screen doesn't show
+    protected static T field<T>(object target, string name)
+    {
+        return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+    }
+}
