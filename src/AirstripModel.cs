@@ -216,7 +216,6 @@ public class AirstripModel : MonoBehaviour
 								isDead = false;
 								GameControl.instance.removeNotification ();
 								GameControl.instance.setNotification ("friendly base overrun");
-			                    setDeployStatus();
 						}
 		
 				} else if (airstripStatus == JAP && !isDead) {
@@ -235,7 +234,6 @@ public class AirstripModel : MonoBehaviour
 								GameControl.instance.changeScore (Constants.scoreList ["japBaseTakeOver"]);
 								GameControl.instance.removeNotification ();
 								GameControl.instance.setNotification ("Enemy base captured");
-                                setDeployStatus();
 						}
 				}
 		
@@ -642,8 +640,8 @@ public class AirstripModel : MonoBehaviour
 		setAAGunStatus ();
         bowsers = Random.Range(1, 3);
 		setObjectPositions ();
-		// Deployment timing restarts from the moment of the handover.
-		lastDeployedTime = Time.time;
+		// The next wave is planned for the new owner, timed from the moment of the handover.
+		setDeployStatus ();
 		if (airstripStatus == JAP) {
 			for (int i=0; i<numberOfItems; i++) {
 				if (airstripObjectsUSA [i] != null)
