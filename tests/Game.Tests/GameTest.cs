@@ -58,6 +58,13 @@ public abstract class GameTest
         return pool.getAirstrips()[i].GetComponent<AirstripModel>();
     }
 
+    // The first enemy fighter in use, or null
+    protected static GameObject enemyFighter()
+    {
+        return pool.getFighters1().Find(f => f.activeSelf) ?? pool.getFighters2().Find(f => f.activeSelf)
+            ?? pool.getFighters3().Find(f => f.activeSelf);
+    }
+
     // The live structures of a base that stand now
     protected static List<GameObject> standing(int i)
     {
