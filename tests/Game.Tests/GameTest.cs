@@ -43,6 +43,27 @@ public abstract class GameTest
         host.wait(seconds);
     }
 
+    // Takes off and climbs away from base 0 until flying
+    protected void takeOff()
+    {
+        controls("takeoff");
+        waitFor(() => game.getPlayerStatus() == AircraftModel.FLYING, 15);
+    }
+
+    // Tilts the device each step to bring the nose the shorter way round to the angle, as a
+    // player would, for the given seconds or until the condition holds
+    protected static void steer(float angle, float seconds, Func<bool> until = null)
+    {
+        for (int i = (int)(seconds / Time.fixedDeltaTime); i > 0 && (until == null || !until()); i--)
+        {
+            float difference = Mathf.Repeat(angle - game.getPlayerTransform().eulerAngles.z + 180, 360) - 180;
+            float tilt = Mathf.Sqrt(Mathf.Abs(difference) / 56);
+            Input.acceleration = new Vector3(difference >= 0 ? -tilt : tilt, 0, 0);
+            EngineLoop.Step();
+        }
+        Input.acceleration = new Vector3(0, 0, 0);
+    }
+
     // Steps until the condition holds; false if it did not within the time given
     protected static bool waitFor(Func<bool> condition, float seconds)
     {
