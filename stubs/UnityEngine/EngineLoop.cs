@@ -7,6 +7,9 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
+// The tests look over the scene's objects as the engine's editor would show them
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Game.Tests")]
+
 namespace UnityEngine
 {
     public static class EngineLoop

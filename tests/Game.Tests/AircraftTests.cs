@@ -4,20 +4,6 @@ using Xunit;
 
 public class AircraftTests : GameTest
 {
-    // Fires player bullets down onto the plane until it starts to crash; returns the hits
-    private int shootDown(GameObject plane, System.Func<bool> crashing)
-    {
-        int bullets = 0;
-        while (!crashing())
-        {
-            Vector3 p = plane.transform.position;
-            fire(pool.GetPooledPlayerBullet(), p.x, p.y + 1, 0, -1);
-            wait(0.1f);
-            bullets++;
-        }
-        return bullets;
-    }
-
     [Fact]
     public void enemyFightersTakeOffAttackAndFallToPlayerBullets()
     {

@@ -79,6 +79,34 @@ public abstract class GameTest
         return pool.getAirstrips()[i].GetComponent<AirstripModel>();
     }
 
+    // Every component of the type on an active object of the scene
+    protected static List<T> find<T>() where T : Component
+    {
+        var found = new List<T>();
+        foreach (GameObject gameObject in EngineLoop.objects)
+        {
+            if (gameObject.activeInHierarchy && gameObject.GetComponent<T>() != null)
+            {
+                found.Add(gameObject.GetComponent<T>());
+            }
+        }
+        return found;
+    }
+
+    // Fires player bullets down onto a plane until it starts to crash; returns how many
+    protected int shootDown(GameObject plane, Func<bool> crashing)
+    {
+        int bullets = 0;
+        while (!crashing())
+        {
+            Vector3 p = plane.transform.position;
+            fire(pool.GetPooledPlayerBullet(), p.x, p.y + 1, 0, -1);
+            wait(0.1f);
+            bullets++;
+        }
+        return bullets;
+    }
+
     // The first enemy fighter in use, or null
     protected static GameObject enemyFighter()
     {
