@@ -105,7 +105,7 @@ public static class Scenes
 
         // Templates sit under an inactive holder, so they never run themselves
         Transform templates = make("Templates", active: false).transform;
-        GameObject player = aircraft<AircraftModel>("Player", "Player", templates, 1.2f, 0.5f, new Vector2(0.9f, 0));
+        GameObject player = aircraft<AircraftModel>("Player", "Player Fighter", templates, 1.2f, 0.5f, new Vector2(0.9f, 0));
         AudioSource engine = player.AddComponent<AudioSource>();
         engine.clip = clip("engine", 2);
         engine.loop = true;
