@@ -94,7 +94,7 @@ namespace UnityEngine
                 {
                     foreach (Component component in gameObject.components)
                     {
-                        if (component is MonoBehaviour behaviour && behaviour.enabled)
+                        if (component is MonoBehaviour behaviour)
                         {
                             found.Add(behaviour);
                         }
