@@ -50,6 +50,18 @@ public abstract class GameTest
         waitFor(() => game.getPlayerStatus() == AircraftModel.FLYING, 15);
     }
 
+    // Tilts the device for one step and levels it again; returns how far the nose turned (one
+    // step turns it, the next shows it)
+    protected float tiltOnce(float tilt)
+    {
+        float before = game.getPlayerTransform().eulerAngles.z;
+        Input.acceleration = new Vector3(tilt, 0, 0);
+        wait(0.02f);
+        Input.acceleration = new Vector3(0, 0, 0);
+        wait(0.02f);
+        return game.getPlayerTransform().eulerAngles.z - before;
+    }
+
     // Tilts the device each step to bring the nose the shorter way round to the angle, as a
     // player would, for the given seconds or until the condition holds
     protected static void steer(float angle, float seconds, Func<bool> until = null)

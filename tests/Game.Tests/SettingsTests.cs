@@ -51,12 +51,7 @@ public class SettingsTests : GameTest
         Assert.Equal(1.7f, game.getDifficultyFactor(), 4);
         Assert.True(game.getBoolPref("mid air collisions", false));
         takeOff();
-        float before = game.getPlayerTransform().eulerAngles.z;
-        controls("tilt -0.1");
-        wait(0.02f);
-        controls("tilt 0");
-        wait(0.02f);
         // 0.1 squared x turn rate 3.5 x sensitivity (1 + 30 x 1)
-        Assert.Equal(before + 1.085f, game.getPlayerTransform().eulerAngles.z, 2);
+        Assert.Equal(1.085f, tiltOnce(-0.1f), 2);
     }
 }

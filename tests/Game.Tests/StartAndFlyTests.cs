@@ -63,21 +63,10 @@ public class StartAndFlyTests : GameTest
         play();
         controls("takeoff");
         wait(10);
-        float before = game.getPlayerTransform().eulerAngles.z;
 
-        // one step turns the nose, the next shows it
-        controls("tilt -0.1");
-        wait(0.02f);
-        controls("tilt 0");
-        wait(0.02f);
         // 0.1 squared x turn rate 3.5 x sensitivity (1 + 30 x 0.5) = 0.56 degrees up a step
-        Assert.Equal(before + 0.56f, game.getPlayerTransform().eulerAngles.z, 2);
-
-        controls("tilt 1");
-        wait(0.02f);
-        controls("tilt 0");
-        wait(0.02f);
-        Assert.Equal(before + 0.56f - 3.5f, game.getPlayerTransform().eulerAngles.z, 2);
+        Assert.Equal(0.56f, tiltOnce(-0.1f), 2);
+        Assert.Equal(-3.5f, tiltOnce(1), 2);
     }
 
     [Fact]
