@@ -4,15 +4,6 @@ using Xunit;
 
 public class BaseTests : GameTest
 {
-    // Destroys every live structure of a base, as bombs would
-    private static void destroyAll(int i)
-    {
-        foreach (GameObject structure in standing(i))
-        {
-            structure.GetComponent<AirstripStructures>().killObject();
-        }
-    }
-
     [Fact]
     public void anEnemyBaseWithNoStructureLeftIsCapturedAFewSecondsLater()
     {

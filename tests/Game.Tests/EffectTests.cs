@@ -33,9 +33,7 @@ public class EffectTests : GameTest
         takeOff();
         while (!player.getCrashing())
         {
-            Vector3 p = game.getPlayerTransform().position;
-            fire(pool.GetPooledEnemyBullet(), p.x + 0.3f, p.y + 1, 0, -1);
-            wait(0.1f);
+            hitPlayer();
         }
         GameObject smoke = pooled("aircraftSmokes").Find(s => s.activeSelf);
         Assert.Equal(game.getPlayerTransform(), smoke.transform.parent);

@@ -141,6 +141,23 @@ public abstract class GameTest
         return found;
     }
 
+    // Destroys every live structure of a base, as bombs would
+    protected static void destroyAll(int i)
+    {
+        foreach (GameObject structure in standing(i))
+        {
+            structure.GetComponent<AirstripStructures>().killObject();
+        }
+    }
+
+    // Fires an enemy bullet down onto the player, as the enemy guns do, and lets it land
+    protected void hitPlayer()
+    {
+        Vector3 p = game.getPlayerTransform().position;
+        fire(pool.GetPooledEnemyBullet(), p.x + 0.3f, p.y + 1, 0, -1);
+        wait(0.1f);
+    }
+
     protected static int active(List<GameObject> objects)
     {
         return objects.FindAll(o => o.activeSelf).Count;

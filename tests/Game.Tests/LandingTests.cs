@@ -68,10 +68,7 @@ public class LandingTests : GameTest
     public void withNoUsaBaseLeftToReturnToTheGameIsOver()
     {
         play();
-        foreach (GameObject structure in standing(0))
-        {
-            structure.GetComponent<AirstripStructures>().killObject();
-        }
+        destroyAll(0);
         takeOff();
         steer(-60, 20, () => game.getPlayerStatus() == AircraftModel.DEAD);
         wait(5.1f);

@@ -41,9 +41,7 @@ public class LifeTests : GameTest
         takeOff();
         for (int hits = 1; hits <= 51; hits++)
         {
-            Vector3 p = game.getPlayerTransform().position;
-            fire(pool.GetPooledEnemyBullet(), p.x + 0.3f, p.y + 1, 0, -1);
-            wait(0.1f);
+            hitPlayer();
             Assert.Equal(hits > 50, player.getCrashing());
         }
         Assert.Equal(0f, game.damageBar.value);

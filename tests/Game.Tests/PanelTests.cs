@@ -76,10 +76,7 @@ public class PanelTests : GameTest
         float taken = Time.time;
         for (int i = 1; i < 8; i++)
         {
-            foreach (GameObject structure in standing(i))
-            {
-                structure.GetComponent<AirstripStructures>().killObject();
-            }
+            destroyAll(i);
         }
 
         Assert.True(waitFor(() => game.gameOverPanel.activeSelf, 7.5f));
