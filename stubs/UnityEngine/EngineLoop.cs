@@ -43,7 +43,10 @@ namespace UnityEngine
             running = false;
             foreach (GameObject gameObject in objects.ToArray())
             {
-                destroy(gameObject);
+                if (gameObject.transform.parentTransform is null)
+                {
+                    destroy(gameObject);    // its children with it
+                }
             }
             invokes.Clear();
             routines.Clear();
