@@ -19,4 +19,9 @@ public class removeDeadObject : MonoBehaviour {
 
 	}
 
+	void OnDisable() {
+		//a wreck hidden early by a rebuild drops its old timer
+		CancelInvoke();
+	}
+
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -71,5 +72,21 @@ public class EffectTests : GameTest
         wait(4.9f);
         Assert.True(wreck.activeSelf);
         Assert.True(waitFor(() => !wreck.activeSelf, 5.2f));
+    }
+
+    [Fact]
+    public void aWreckHiddenByARebuildGetsAFreshLifetimeWhenShownAgain()
+    {
+        play();
+        AirstripModel model = strip(2);
+        AirstripStructures tent = model.airstripObjectsJAP[AirstripModel.TENT].GetComponent<AirstripStructures>();
+        tent.killObject();
+        typeof(AirstripModel).GetMethod("restoreObject", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(model, null);
+        Assert.False(tent.deadObject.activeSelf);
+
+        wait(4.9f);
+        tent.killObject();
+        wait(4.9f);
+        Assert.True(tent.deadObject.activeSelf);
     }
 }
