@@ -118,7 +118,7 @@ public class Host
                 settings.OnChangeSoundVolume(settings.volumeSlider.value);
                 return true;
             case "collisions":
-                setToggle(settings.collisionToggle, argument == "on", settings.onToggleCollisions);
+                if (argument == "on" || argument == "off") setToggle(settings.collisionToggle, argument == "on", settings.onToggleCollisions);
                 return argument == "on" || argument == "off";
             case "easy":
             case "medium":
