@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -16,10 +15,10 @@ public class AircraftTests : GameTest
         // it takes off, then attacks the nearest aircraft in range and fires on it
         Assert.True(waitFor(() => model.getStatus() == EnemyModel.FLYING, 20));
         Assert.True(waitFor(() => model.fightStatus == EnemyModel.ATTACK, 40));
-        Assert.True(waitFor(() => field<List<GameObject>>(pool, "enemyBullets").Exists(b => b.activeSelf), 20));
+        Assert.True(waitFor(() => pooled("enemyBullets").Exists(b => b.activeSelf), 20));
 
         shootDown(fighter, model.getCrashing);
-        Assert.Contains(field<List<GameObject>>(pool, "aircraftSmokes"), s => s.activeSelf && s.transform.parent == fighter.transform);
+        Assert.Contains(pooled("aircraftSmokes"), s => s.activeSelf && s.transform.parent == fighter.transform);
         Assert.True(waitFor(() => model.getStatus() == EnemyModel.DEAD, 60));
         Assert.True(fighter.activeSelf);
         wait(5.1f);
@@ -71,10 +70,10 @@ public class AircraftTests : GameTest
 
         wait(0.5f);
         Assert.True(Mathf.Abs(barrel.eulerAngles.z - bearing) < Mathf.Abs(start - bearing));
-        Assert.Equal(0, active(field<List<GameObject>>(pool, "friendlyBullets")));
+        Assert.Equal(0, active(pooled("friendlyBullets")));
 
         target.transform.position = new Vector3(p.x + 6, p.y + 8, 0);
-        Assert.True(waitFor(() => active(field<List<GameObject>>(pool, "friendlyBullets")) >= 2, 3));
+        Assert.True(waitFor(() => active(pooled("friendlyBullets")) >= 2, 3));
     }
 
     [Fact]
@@ -93,6 +92,6 @@ public class AircraftTests : GameTest
         hellcat.setStatus(FriendlyFighter.FLYING);
         launch(pool.GetPooledFighter1(), -188, 40, EnemyModel.STANDBY);
 
-        Assert.True(waitFor(() => active(field<List<GameObject>>(pool, "friendlyBullets")) > 0, 10));
+        Assert.True(waitFor(() => active(pooled("friendlyBullets")) > 0, 10));
     }
 }

@@ -1,15 +1,9 @@
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class EffectTests : GameTest
 {
-    private static List<GameObject> pooled(string name)
-    {
-        return field<List<GameObject>>(pool, name);
-    }
-
     [Fact]
     public void anExplosionPlaysOneOfItsSoundsAndHidesWhenItAndItsParticlesEnd()
     {

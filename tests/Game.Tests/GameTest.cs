@@ -184,6 +184,12 @@ public abstract class GameTest
         return int.Parse(game.finalScoreText.text);
     }
 
+    // The copies of one pooled kind, in use or not
+    protected static List<GameObject> pooled(string name)
+    {
+        return field<List<GameObject>>(pool, name);
+    }
+
     // A private value of a script, for the rules the screen doesn't show
     protected static T field<T>(object target, string name)
     {

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -52,7 +51,7 @@ public class LifeTests : GameTest
     {
         play();
         takeOff();
-        GameObject tree = field<List<GameObject>>(pool, "trees2")[0];
+        GameObject tree = pooled("trees2")[0];
         tree.transform.position = game.getPlayerTransform().position;
         wait(0.04f);
 

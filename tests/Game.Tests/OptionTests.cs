@@ -39,8 +39,8 @@ public class OptionTests : GameTest
         Assert.True(waitFor(() => pool.getEnemyBombers1().Exists(b => b.activeSelf) || pool.getEnemyBombers2().Exists(b => b.activeSelf), 120));
         Assert.True(waitFor(() => pool.getFriendlyBombers().Exists(b => b.activeSelf), 120));
         // each side's bombers bomb the other side's bases
-        Assert.True(waitFor(() => field<List<GameObject>>(pool, "friendlyBombs").Exists(b => b.activeSelf), 120));
-        Assert.True(waitFor(() => field<List<GameObject>>(pool, "enemyBombs").Exists(b => b.activeSelf), 120));
+        Assert.True(waitFor(() => pooled("friendlyBombs").Exists(b => b.activeSelf), 120));
+        Assert.True(waitFor(() => pooled("enemyBombs").Exists(b => b.activeSelf), 120));
     }
 
     [Fact]

@@ -71,7 +71,7 @@ public class TargetTests : GameTest
     public void treesAndVillagesFallToBulletsAndScore()
     {
         play();
-        GameObject tree = field<System.Collections.Generic.List<GameObject>>(pool, "trees1")[0];
+        GameObject tree = pooled("trees1")[0];
         shoot(tree, 19);
         Assert.True(tree.activeSelf);
         shoot(tree, 1);

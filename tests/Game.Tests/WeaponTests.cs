@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -13,11 +12,6 @@ public class WeaponTests : GameTest
         wait(0.8f);
         controls("tilt 0");
         wait(0.5f);
-    }
-
-    private static List<GameObject> pooled(string name)
-    {
-        return field<List<GameObject>>(pool, name);
     }
 
     [Fact]
