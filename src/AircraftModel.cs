@@ -330,6 +330,7 @@ public class AircraftModel : MonoBehaviour
         if (smoke != null && !smoke.GetComponent<ParticleSystem>().IsAlive(true))
         {
             smoke.SetActive(false);
+            smoke = null;
         }
 
         if (status == AircraftModel.LANDING)

@@ -265,6 +265,7 @@ public class EnemyBomber : MonoBehaviour {
         // Once the detached smoke has no live particles it is handed back to its pool.
         if (smoke != null && smoke.GetComponent<ParticleSystem>().IsAlive(true) == false) {
             smoke.SetActive(false);
+            smoke = null;
         }
         if (status == TAKEOFF) {
             if (!isCrashing) {

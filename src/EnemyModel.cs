@@ -339,6 +339,7 @@ public class EnemyModel : MonoBehaviour {
 		// Returns the detached smoke to the pool once its particles have died out.
 		if ((smoke != null) && (smoke.GetComponent<ParticleSystem>().IsAlive(true) == false)) {
 			smoke.SetActive(false);
+			smoke = null;
 		}
 		
 		if (status == TAKEOFF) {

@@ -325,6 +325,7 @@ public class FriendlyBomber : MonoBehaviour
             if (!smoke.GetComponent<ParticleSystem>().IsAlive(true))
             {
                 smoke.SetActive(false);
+                smoke = null;
             }
         }
 

@@ -283,6 +283,7 @@ public class FriendlyFighter : MonoBehaviour {
         if (smoke != null && smoke.GetComponent<ParticleSystem>().IsAlive(true) == false)
         {
             smoke.SetActive(false);
+            smoke = null;
         }
 		// In FOLLOW mode the patrol centre tracks the player's x every step.
 		if (missionState == FOLLOW) {
