@@ -96,7 +96,7 @@ public class FriendlyFighter : MonoBehaviour {
 		isCrashing = false;
 		damage = 0;
 		speed = 0;
-		animator.speed = 3;
+		animator.speed = 0.5f;
 	}
 	
 	/// <summary>
