@@ -251,6 +251,11 @@ public class GameControl : MonoBehaviour
                 //player wins by capturing the island
                 Invoke("wonGame", 5);
             }
+            else
+            {
+                //a base lost again before the win shows calls the win off
+                CancelInvoke("wonGame");
+            }
            
         }
 
