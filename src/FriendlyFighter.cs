@@ -257,10 +257,10 @@ public class FriendlyFighter : MonoBehaviour {
 	}
 	
 	private void showExplosion(Vector3 position) {
-		GameObject spriteHolder = ObjectPool.instance.GetPooledSmallExplosion();
-		if (spriteHolder != null) {
-			spriteHolder.transform.position = position;
-			spriteHolder.SetActive(true);				
+		GameObject explosion = ObjectPool.instance.GetPooledSmallExplosion();
+		if (explosion != null) {
+			explosion.transform.position = position;
+			explosion.SetActive(true);				
 		}
 	}
 	
@@ -538,9 +538,9 @@ public class FriendlyFighter : MonoBehaviour {
 			transform.eulerAngles = new Vector3(0,0,angle);
 			// The vector is (cos, sin), a unit vector along the heading. It is used only for
 			// bullet direction.
-			float dY = Mathf.Cos(angle * Mathf.Deg2Rad);
-			float dX = Mathf.Sin(angle * Mathf.Deg2Rad);
-			Vector3 forward = new Vector3(dY,dX,0);
+			float cosAngle = Mathf.Cos(angle * Mathf.Deg2Rad);
+			float sinAngle = Mathf.Sin(angle * Mathf.Deg2Rad);
+			Vector3 forward = new Vector3(cosAngle,sinAngle,0);
 			shootVelocity = forward * cruiseSpeed;
 	        if (status != STANDBY) {
 				// drag equals speed × thrust / cruiseSpeed, so in level flight speed settles at
@@ -583,8 +583,8 @@ public class FriendlyFighter : MonoBehaviour {
             	{
                 	lastFiredTime = Time.time;
 					audioSource.pitch = Constants.fighterPitch;
-					float sound = UnityEngine.Random.Range(Constants.fighterLowVolRange,Constants.fighterHighVolRange)* UnityEngine.PlayerPrefs.GetFloat("sound volume", 1.0f);
-					audioSource.PlayOneShot(bulletSound,sound);
+					float volume = UnityEngine.Random.Range(Constants.fighterLowVolRange,Constants.fighterHighVolRange)* UnityEngine.PlayerPrefs.GetFloat("sound volume", 1.0f);
+					audioSource.PlayOneShot(bulletSound,volume);
 					GameObject pooledObject = ObjectPool.instance.GetPooledFriendlyBullet();
 					if (pooledObject != null) {
 						pooledObject.SetActive(true);
@@ -598,17 +598,16 @@ public class FriendlyFighter : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Returns the nearest live, non-crashing enemy within 20 units, or null. smallestAngle and the
-	/// local angle/targetAngle hold distances here, not angles.
+	/// Returns the nearest live, non-crashing enemy within 20 units, or null.
 	/// </summary>
 	private GameObject getEnemyAircraft() {
 		GameObject target = null;
 		List<GameObject> squad = null;
-		GameObject bTarget = null;
+		GameObject bomberTarget = null;
 		List<GameObject> bomberSquad = null;
 		int a;
-		float angle, targetAngle;
-		float smallestAngle = 20f;
+		float fighterDistance, bomberDistance;
+		float smallestDistance = 20f;
         enemyIsBomber = false;
 		for (a=0;a<3;a++) {
 			if (a == 0) {
@@ -622,10 +621,10 @@ public class FriendlyFighter : MonoBehaviour {
                 if (squad[n].activeSelf && squad[n].GetComponent<EnemyModel>().getStatus() != EnemyModel.DEAD
                     && (!squad[n].GetComponent<EnemyModel>().getCrashing()))
                 {
-                    angle = ((Vector2)(squad[n].transform.position - transform.position)).magnitude;
-					if (angle < 20f) {
-						if (angle < smallestAngle) {
-							smallestAngle = angle;
+                    fighterDistance = ((Vector2)(squad[n].transform.position - transform.position)).magnitude;
+					if (fighterDistance < 20f) {
+						if (fighterDistance < smallestDistance) {
+							smallestDistance = fighterDistance;
 							target = squad[n];
 						}
 					}
@@ -644,11 +643,11 @@ public class FriendlyFighter : MonoBehaviour {
                 if (bomberSquad[j].activeSelf && bomberSquad[j].GetComponent<EnemyBomber>().getStatus() != EnemyBomber.DEAD
                     && (!bomberSquad[j].GetComponent<EnemyBomber>().getCrashing()))
                 {
-                    targetAngle = ((Vector2)(bomberSquad[j].transform.position - transform.position)).magnitude;
-					if (targetAngle < 20f) {
-						if (targetAngle < smallestAngle) {
-							smallestAngle = targetAngle;
-							bTarget = bomberSquad[j];
+                    bomberDistance = ((Vector2)(bomberSquad[j].transform.position - transform.position)).magnitude;
+					if (bomberDistance < 20f) {
+						if (bomberDistance < smallestDistance) {
+							smallestDistance = bomberDistance;
+							bomberTarget = bomberSquad[j];
                             enemyIsBomber = true;
 						}
 					}
@@ -659,7 +658,7 @@ public class FriendlyFighter : MonoBehaviour {
 
         if (enemyIsBomber)
         {
-            return bTarget;
+            return bomberTarget;
         }
         return target;
 
