@@ -571,10 +571,10 @@ public class AircraftModel : MonoBehaviour
         {
             transform.eulerAngles = new Vector3(0, 0, angle);
 
-            float angleRad = Mathf.Cos(angle * Mathf.Deg2Rad);
-            float angle2Rad = Mathf.Sin(angle * Mathf.Deg2Rad);
+            float cosAngle = Mathf.Cos(angle * Mathf.Deg2Rad);
+            float sinAngle = Mathf.Sin(angle * Mathf.Deg2Rad);
 
-            Vector3 directVector = new Vector3(angleRad, angle2Rad, 0);
+            Vector3 directVector = new Vector3(cosAngle, sinAngle, 0);
             shootVelocity = directVector * cruiseSpeed;
 
             if (status != AircraftModel.STANDBY)

@@ -354,11 +354,11 @@ public class EnemyBomber : MonoBehaviour {
                 // Safe altitude grows with speed and shrinks with turn rate. With speed 0.09,
                 // factor 200 and turn rate 1.8 it is 3 + 10 = 13. Below it the turn goes whichever
                 // way raises the nose instead of the shorter way.
-                float newAltitude = 3 + speed * avoidFactorGround * (1/turnRate);
+                float minAltitude = 3 + speed * avoidFactorGround * (1/turnRate);
                 if (diffAngle < 3 || diffAngle > 357) {
                     angle = targetAngle;
                 } else if (diffAngle < 180) { //clockwise
-                    if (transform.position.y < newAltitude) {
+                    if (transform.position.y < minAltitude) {
                         if (Mathf.Repeat(angle, 360) < 270 && Mathf.Repeat(angle, 360) > 90) {
                             angle -= turnRate;
                         } else {
@@ -368,7 +368,7 @@ public class EnemyBomber : MonoBehaviour {
                         angle -= turnRate;
                     }
                 } else {
-                    if (transform.position.y < newAltitude) {
+                    if (transform.position.y < minAltitude) {
                         if (Mathf.Repeat(angle, 360) < 270 && Mathf.Repeat(angle, 360) > 90) {
                             angle -= turnRate;
                         } else {
@@ -396,14 +396,14 @@ public class EnemyBomber : MonoBehaviour {
             transform.eulerAngles = new Vector3(0, 0, angle);
             float cosAngle = Mathf.Cos(angle * Mathf.Deg2Rad);
             float sinAngle = Mathf.Sin(angle * Mathf.Deg2Rad);
-            Vector3 targetVector = new Vector3(cosAngle, sinAngle, 0);
+            Vector3 heading = new Vector3(cosAngle, sinAngle, 0);
             if (status != STANDBY) {
                 // Drag equals thrust at cruise speed, so level speed settles at cruiseSpeed.
                 // Gravity slows climbs and speeds up dives through the sine of the angle.
                 drag = speed / (cruiseSpeed / thrust);
                 gravity = weight * Mathf.Sin(angle * Mathf.Deg2Rad);
 				speed += (thrust - drag - gravity);
-                velocity = targetVector * speed;
+                velocity = heading * speed;
                 // Translate works in local space and the object is already rotated to angle, so
                 // moving along local x follows the heading. velocity is kept only for bomb
                 // release.

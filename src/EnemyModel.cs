@@ -402,11 +402,11 @@ public class EnemyModel : MonoBehaviour {
 			
 			// check for friendlies with shorter distance
 			if (closestAircraft != null) {
-				Vector2 relativePosition2 = (closestAircraft.transform.position-transform.position);
-				float distance2 = relativePosition2.magnitude;
+				Vector2 friendlyRelativePosition = (closestAircraft.transform.position-transform.position);
+				float friendlyDistance = friendlyRelativePosition.magnitude;
 			
-				if (distance2 < distance) {
-					distance = distance2;
+				if (friendlyDistance < distance) {
+					distance = friendlyDistance;
 					aircraftAltitude = closestAircraft.transform.position.y;
 					aircraftPosition = closestAircraft.transform.position.x;
 				}
@@ -581,11 +581,11 @@ public class EnemyModel : MonoBehaviour {
 		if (status != DEAD) {
 			transform.eulerAngles = new Vector3(0f, 0f, angle);
 			
-			float cos2 = Mathf.Cos(angle*Mathf.PI/180);
-			float sin2 = Mathf.Sin(angle*Mathf.PI/180);
-			Vector3 MoveDirectionNorm = new Vector3(cos2, sin2, 0);
+			float cosAngle = Mathf.Cos(angle*Mathf.PI/180);
+			float sinAngle = Mathf.Sin(angle*Mathf.PI/180);
+			Vector3 heading = new Vector3(cosAngle, sinAngle, 0);
 			// Kept at cruise speed so bullets always follow the nose at the same speed.
-			shootVelocity = MoveDirectionNorm * cruiseSpeed;
+			shootVelocity = heading * cruiseSpeed;
 			
 			if (status != STANDBY) {			
 				// Drag equals thrust at cruise speed, so on level flight speed settles at
