@@ -34,10 +34,10 @@ public class Bomb : MonoBehaviour
         ySpeed = ySpeed - 0.001f;
         // 57.29578 converts radians to degrees so the bomb points along its flight path.
         float angle = 57.29578f * (Mathf.Atan2(ySpeed, xSpeed));
-        float speedMu = (Mathf.Sqrt((ySpeed * ySpeed) + (xSpeed * xSpeed)));
+        float speed = (Mathf.Sqrt((ySpeed * ySpeed) + (xSpeed * xSpeed)));
         transform.eulerAngles = new Vector3(0, 0, angle);
         // Moves along local x after the rotation, so the whole speed is applied in the facing
         // direction.
-        transform.Translate(new Vector3(speedMu, 0f, 0f));
+        transform.Translate(new Vector3(speed, 0f, 0f));
     }
 }

@@ -64,11 +64,11 @@ public class HillBackBehaviour : MonoBehaviour {
             }
         }
 
-        float temporaryXvalue = GameControl.instance.getPlayerVelocity().x;
-        float temporaryYvalue = GameControl.instance.getPlayerVelocity().y;
+        float xSpeed = GameControl.instance.getPlayerVelocity().x;
+        float ySpeed = GameControl.instance.getPlayerVelocity().y;
         // Moving the hills with 0.7 of the player's x velocity and 0.2 of its y velocity makes
         // them lag the foreground and look distant. The values are per physics step.
-        transform.Translate(new Vector3(temporaryXvalue * xSpeedFactor, temporaryYvalue * ySpeedFactor, 0));
+        transform.Translate(new Vector3(xSpeed * xSpeedFactor, ySpeed * ySpeedFactor, 0));
 
     }
 }

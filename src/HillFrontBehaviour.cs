@@ -60,8 +60,8 @@ public class HillFrontBehaviour : MonoBehaviour {
             }
         }
 
-        float temporaryXvalue = GameControl.instance.getPlayerVelocity().x;
-        float temporaryYvalue = GameControl.instance.getPlayerVelocity().y;
-        transform.Translate(new Vector3(temporaryXvalue * xSpeedFactor, temporaryYvalue * ySpeedFactor, 0));
+        float xSpeed = GameControl.instance.getPlayerVelocity().x;
+        float ySpeed = GameControl.instance.getPlayerVelocity().y;
+        transform.Translate(new Vector3(xSpeed * xSpeedFactor, ySpeed * ySpeedFactor, 0));
     }
 }

@@ -24,10 +24,10 @@ public class sky_behaviour : MonoBehaviour {
 			return;
 		}
 		
-		float playerVelocity = GameControl.instance.getPlayerVelocity().y;
+		float ySpeed = GameControl.instance.getPlayerVelocity().y;
 		
 		// Sky moves a fifth of the player's vertical speed each step, giving parallax.
-		transform.Translate(new Vector3(0, playerVelocity * ySpeedFactor, 0));
+		transform.Translate(new Vector3(0, ySpeed * ySpeedFactor, 0));
 		
 		
 		

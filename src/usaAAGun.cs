@@ -35,13 +35,13 @@ public class usaAAGun : MonoBehaviour {
             Vector2 vec = enemy.transform.position - transform.position;
             float enemyDist = vec.magnitude;
             if (enemyDist < 15.0f) {
-                float angleBarrel1 = Mathf.Atan2(enemy.transform.position.y - transform.position.y,
+                float angleToEnemy = Mathf.Atan2(enemy.transform.position.y - transform.position.y,
                     enemy.transform.position.x - transform.position.x) * 180.0f / Mathf.PI;
-                angleBarrel1 = Mathf.Repeat(angleBarrel1, 360.0f);
+                angleToEnemy = Mathf.Repeat(angleToEnemy, 360.0f);
                 // angleDiff is the counterclockwise gap from barrel to target in [0, 360). Below
                 // 180 the barrel turns counterclockwise. Example: barrel 160, target 10 gives
                 // Repeat(-150, 360) = 210, so it turns down.
-                float angleDiff = Mathf.Repeat(angleBarrel1 - Mathf.Repeat(angleBarrel, 360.0f), 360.0f);
+                float angleDiff = Mathf.Repeat(angleToEnemy - Mathf.Repeat(angleBarrel, 360.0f), 360.0f);
                 if (angleDiff < 180.0f) {
                     angleBarrel += turnRate;
                     // The barrel stays between 10 and 170 degrees, the upper half-plane, so a
@@ -68,10 +68,9 @@ public class usaAAGun : MonoBehaviour {
     }
 
     void shoot() {
-        float delay = shootDelay;
         // One volley at most every shootDelay seconds. lastFiredTime starts at 0, so nothing fires
         // in the first 0.2 s.
-        if (Time.time > lastFiredTime + delay) {
+        if (Time.time > lastFiredTime + shootDelay) {
             lastFiredTime = Time.time;
             float dx = Mathf.Cos(angleBarrel * Mathf.Deg2Rad);
             float dy = Mathf.Sin(angleBarrel * Mathf.Deg2Rad);
