@@ -16,7 +16,6 @@ public class CameraBehaviour : MonoBehaviour {
             posY = 3.55f;
         }
 
-        Vector3 pos= new Vector3(posX, posY, -10);
-        transform.position = pos;
+        transform.position = new Vector3(posX, posY, -10);
 	}
 }

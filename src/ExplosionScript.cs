@@ -24,7 +24,7 @@ public class ExplosionScript : MonoBehaviour
         if (!soundPlayed)
         {
             audioSource.pitch = Random.Range(Constants.explosionLowPitchRange, Constants.explosionHighPitchRange);
-            float vol = Random.Range((float)Constants.explosionLowVolRange, (float)Constants.explosionHighVolRange) * PlayerPrefs.GetFloat("sound volume", 1.0f);
+            float vol = Random.Range(Constants.explosionLowVolRange, Constants.explosionHighVolRange) * PlayerPrefs.GetFloat("sound volume", 1.0f);
             // The int overload excludes the max, so this yields 0 or 1, giving each clip an even
             // chance.
             if (Random.Range(0, 2) == 0)

@@ -308,8 +308,7 @@ public class FriendlyBomber : MonoBehaviour
         if (smoke != null)
         {
             smoke.transform.parent = null;
-            ParticleSystem p = smoke.GetComponent<ParticleSystem>();
-            p.Stop(true, ParticleSystemStopBehavior.StopEmitting);
+            smoke.GetComponent<ParticleSystem>().Stop(true, ParticleSystemStopBehavior.StopEmitting);
         }
         showExplosion(transform.position);
         Invoke("destroyObject", 5f);
@@ -539,13 +538,13 @@ public class FriendlyBomber : MonoBehaviour
         {
             // The 6 degree dead band is wider than the 5 degree step, so the nose settles instead
             // of oscillating around the target.
-            if ((angle < targetAngle - (6f * 1f)))
+            if ((angle < targetAngle - 6f))
             {
-                angle += 5f * 1f;
+                angle += 5f;
             }
-            else if ((angle > targetAngle + (6f * 1f)))
+            else if ((angle > targetAngle + 6f))
             {
-                angle -= 5f * 1f;
+                angle -= 5f;
             }
 
             // The bomber recovers at 60% of cruise speed, which is twice the stall threshold of
@@ -719,7 +718,7 @@ public class FriendlyBomber : MonoBehaviour
         {
             if (flightDirection == RIGHT)
             {
-                if (angleToAircraft > 000f & angleToAircraft < 160)
+                if (angleToAircraft > 0f & angleToAircraft < 160)
                 {
                     shoot(gunBarrel1, angleToAircraft, vectorToAircraft);
                 }
