@@ -32,8 +32,8 @@ public class Bomb : MonoBehaviour
         // Constant gravity per physics step gives the arc; speeds are units per FixedUpdate, not
         // per second.
         ySpeed = ySpeed - 0.001f;
-        // 57.29578 converts radians to degrees so the bomb points along its flight path.
-        float angle = 57.29578f * (Mathf.Atan2(ySpeed, xSpeed));
+        // Converted to degrees so the bomb points along its flight path.
+        float angle = Mathf.Rad2Deg * (Mathf.Atan2(ySpeed, xSpeed));
         float speed = (Mathf.Sqrt((ySpeed * ySpeed) + (xSpeed * xSpeed)));
         transform.eulerAngles = new Vector3(0, 0, angle);
         // Moves along local x after the rotation, so the whole speed is applied in the facing
