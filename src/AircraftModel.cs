@@ -63,7 +63,7 @@ public class AircraftModel : MonoBehaviour
     public Transform gunBarrel;
     public AudioClip bulletSound;
 
-    private int lives = 5;
+    private int lives = Constants.playerLives;
 
     private AudioSource[] audioSource;
     private AudioSource bulletAudioSource;
@@ -89,7 +89,7 @@ public class AircraftModel : MonoBehaviour
         shootDelay = 0.1f;
         turnRate = 3.5f;
 
-        lives = 5;
+        lives = Constants.playerLives;
 
         fuel = Constants.playerFuel;
         ammo = Constants.playerAmmo;
@@ -806,7 +806,7 @@ public class AircraftModel : MonoBehaviour
     public void addLife()
     {
         // Lives are capped at 5, but the UI is refreshed either way.
-        if (lives < 5)
+        if (lives < Constants.playerLives)
         {
             lives++;
         }

@@ -133,18 +133,18 @@ public class AirstripModel : MonoBehaviour
 		
 			// Enemy bombers always take off in direction 1 and pick bomber type 0 or 1.
 			if (airstripStatus == JAP) {
-			takeoffDirection = 1;
+			takeoffDirection = EnemyBomber.LEFT;
 			aircraftType = Random.Range (0, 2);
 			} else {
-				takeoffDirection = 0;
-				aircraftType = 0;
+				takeoffDirection = FriendlyBomber.RIGHT;
+				aircraftType = FriendlyBomber.BOMBER1;
 				// The friendly bomber count replaces the difficulty-based count set above, so it
 				// is 1–3 at every difficulty.
 				numberOfAircraft = Random.Range (1, 4);//allow up to 3 bombers per base
 			}
 		
 		} else if (bomberOrFighter == 0) {	
-			takeoffDirection = 0;
+			takeoffDirection = FriendlyFighter.RIGHT;
 			loiterAltitude = Random.Range (4f,12f);
 			if (airstripStatus == JAP) {
 				// Values 0–2 match the three pooled enemy fighter types chosen in deployAircraft.
@@ -273,11 +273,11 @@ public class AirstripModel : MonoBehaviour
 				if (Mathf.Abs (GameControl.instance.getPlayerTransform ().position.x - this.transform.position.x) < 200f) {
 					GameObject item = null;
 
-					if (aircraftType == 0) {
+					if (aircraftType == EnemyModel.FIGHTER1) {
 						item = ObjectPool.instance.GetPooledFighter1 ();
-					} else if (aircraftType == 1) {
+					} else if (aircraftType == EnemyModel.FIGHTER2) {
 						item = ObjectPool.instance.GetPooledFighter2 ();
-					} else if (aircraftType == 2) {
+					} else if (aircraftType == EnemyModel.FIGHTER3) {
 						item = ObjectPool.instance.GetPooledFighter3 ();
 					}
 		
@@ -286,13 +286,13 @@ public class AirstripModel : MonoBehaviour
 						// The fighter takes off toward the player. A player to the left gives
 						// direction 1, which spawns it 9.5 units to the right of the base.
 						if(GameControl.instance.getPlayerTransform().position.x<this.transform.position.x){
-							takeoffDirection = 1;
+							takeoffDirection = EnemyModel.LEFT;
 						}else{
-							takeoffDirection = 0;
+							takeoffDirection = EnemyModel.RIGHT;
 						}
 			
 			
-						if (takeoffDirection == 0) {
+						if (takeoffDirection == EnemyModel.RIGHT) {
 							item.transform.position = new Vector3 (this.transform.position.x - 9.5f, -0.13f, 0f);
 						} else {
 							item.transform.position = new Vector3 (this.transform.position.x + 9.5f, -0.13f, 0f);
@@ -316,15 +316,15 @@ public class AirstripModel : MonoBehaviour
 	
 				GameObject item = null;
 		    
-				if (aircraftType == 0) {
+				if (aircraftType == EnemyBomber.BOMBER1) {
 					item = ObjectPool.instance.GetPooledEnemyBomber1 ();
-				} else if (aircraftType == 1) {
+				} else if (aircraftType == EnemyBomber.BOMBER2) {
 					item = ObjectPool.instance.GetPooledEnemyBomber2 ();
 				}
 
 
 				if (item != null) {
-					if (takeoffDirection == 0) {
+					if (takeoffDirection == EnemyBomber.RIGHT) {
 						item.transform.position = new Vector3 (this.transform.position.x - 9.5f, -0f, 0f);
 					} else {
 						item.transform.position = new Vector3 (this.transform.position.x + 9.5f, -0f, 0f);
@@ -352,7 +352,7 @@ public class AirstripModel : MonoBehaviour
 				if (aircraftType == FriendlyFighter.HELLCAT) {
 					GameObject item = ObjectPool.instance.GetPooledFriendlyFighter1 ();
 					if (item != null) {
-						if (takeoffDirection == 0) {
+						if (takeoffDirection == FriendlyFighter.RIGHT) {
 							item.transform.position = new Vector3 (this.transform.position.x - 8f, -0.13f, 0f);
 						} else {
 							item.transform.position = new Vector3 (this.transform.position.x + 8f, -0.13f, 0f);
@@ -377,13 +377,13 @@ public class AirstripModel : MonoBehaviour
 					GameObject item = ObjectPool.instance.GetPooledFriendlyFighter2 ();
 					if (item != null) {
 						if (GameControl.instance.getPlayerTransform ().position.x < this.transform.position.x) {
-							takeoffDirection = 1;
+							takeoffDirection = FriendlyFighter.LEFT;
 						} else {
-							takeoffDirection = 0;
+							takeoffDirection = FriendlyFighter.RIGHT;
 						}
 					
 					
-						if (takeoffDirection == 0) {
+						if (takeoffDirection == FriendlyFighter.RIGHT) {
 							item.transform.position = new Vector3 (this.transform.position.x - 8f, -0.13f, 0f);
 						} else {
 							item.transform.position = new Vector3 (this.transform.position.x + 8f, -0.13f, 0f);
@@ -411,7 +411,7 @@ public class AirstripModel : MonoBehaviour
 		
 		
 				if (item != null) {
-					if (takeoffDirection == 0) {
+					if (takeoffDirection == FriendlyBomber.RIGHT) {
 						item.transform.position = new Vector3 (this.transform.position.x - 9.5f, 0f, 0f);
 					} else {
 						item.transform.position = new Vector3 (this.transform.position.x + 9.5f, 0f, 0f);

@@ -511,10 +511,10 @@ public class GameControl : MonoBehaviour
         if (sqadronP51 != null)
         {
             //set the position of the P51 to be off-screen of the taxis position 
-            if (direction == 0)
+            if (direction == AircraftModel.RIGHT)
             {
-                // Direction 0 spawns the escort 9.5 units to the left of the base, and any other
-                // value to the right.
+                // RIGHT spawns the escort 9.5 units to the left of the base, and any other value
+                // to the right.
                 sqadronP51.transform.position = new Vector3(newxposition - 9.5f, -0.13f, 0);
             }
             else
