@@ -62,24 +62,24 @@ public class AirstripModel : MonoBehaviour
 	/// </summary>
 	public void setRestoreTimeDelay(){
 		if (airstripStatus == JAP) {
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 0) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.easy) {
 				timeDelay = Random.Range (15f, 30f);
 			}
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 1) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.medium) {
 				timeDelay = Random.Range (10f, 20f);
 			}
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 2) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.hard) {
 				timeDelay = Random.Range (8f, 15f);
 			}
 		}
 		if (airstripStatus == USA) {
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 0) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.easy) {
 				timeDelay = Random.Range (8f, 15f);
 			}
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 1) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.medium) {
 				timeDelay = Random.Range (10f, 20f);
 			}
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 2) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.hard) {
 				timeDelay = Random.Range (10f, 30f);
 			}
 		}
@@ -96,13 +96,13 @@ public class AirstripModel : MonoBehaviour
 	/// must be set before calling it. Called again once each wave has finished.
 	/// </summary>
 	public void setDeployStatus(){
-		if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 0) {
+		if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.easy) {
 			deployDelay = Random.Range (30f, 90f);
 		}
-		if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 1) {
+		if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.medium) {
 			deployDelay = Random.Range (20f, 60f);
 		}
-		if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 2) {
+		if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.hard) {
 			deployDelay = Random.Range (10f, 30f);
 		}
 
@@ -117,15 +117,15 @@ public class AirstripModel : MonoBehaviour
 
 		if (bomberOrFighter == 1) {
 		
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 0) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.easy) {
 				numberOfAircraft = 1;
 			}
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 1) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.medium) {
 				// The integer ranges exclude the maximum, so this gives 1–2 bombers; at difficulty
 				// 2 it gives 1–4.
 				numberOfAircraft = Random.Range (1,3);
 			}
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 2) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.hard) {
 				numberOfAircraft = Random.Range (1,5);
 			}
 			loiterAltitude = Random.Range (8f, 15f);
@@ -150,13 +150,13 @@ public class AirstripModel : MonoBehaviour
 				// Values 0–2 match the three pooled enemy fighter types chosen in deployAircraft.
 				aircraftType = Random.Range (0, 3);
 				loiterDist = Random.Range (100f, 250f);
-				if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 0) {
+				if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.easy) {
 				numberOfAircraft = Random.Range (1, 3);
 				}
-				if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 1) {
+				if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.medium) {
 					numberOfAircraft = Random.Range (1,4);
 				}
-				if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 2) {
+				if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.hard) {
 					numberOfAircraft = Random.Range (1,6);
 				}
 			} else {
@@ -566,12 +566,12 @@ public class AirstripModel : MonoBehaviour
 	/// </summary>
 	void setAAGunStatus(){
 		if (airstripStatus == JAP) {
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 0) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.easy) {
 				aaGun1Active = false;
 				aaGun2Active = false;
 			} 
 
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 1) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.medium) {
 				if (Constants.baseGuns [baseNumber] == 0) {
 					aaGun1Active = false;
 					aaGun2Active = false;
@@ -592,20 +592,20 @@ public class AirstripModel : MonoBehaviour
 
 			} 
 
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 2) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.hard) {
 				aaGun1Active = true;
 				aaGun2Active = true;
 			}
 		}
 		if (airstripStatus == USA) {
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 0) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.easy) {
 				aaGun1Active = true;
 				aaGun2Active = true;
 			}
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 1) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.medium) {
 				setRandom1AAGunStatus ();
 			}
-			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == 2) {
+			if (UnityEngine.PlayerPrefs.GetInt ("difficulty") == (int)Difficulty.hard) {
 				setRandomAAGunStatus ();
 			}
 		}

@@ -103,17 +103,17 @@ public class GameControl : MonoBehaviour
 
 
             //Load the difficulty and set it
-            if (PlayerPrefs.GetInt("difficulty") == 0) {
-                // Difficulty 0 divides by the shared factor and 2 multiplies by it, so easy and
-                // hard sit symmetrically around 1.0. Any other stored value leaves
+            if (PlayerPrefs.GetInt("difficulty") == (int)Difficulty.easy) {
+                // Easy divides by the shared factor and hard multiplies by it, so the two sit
+                // symmetrically around 1.0. Any other stored value leaves
                 // difficultyFactor at its default of 0.
                 difficultyFactor = (1.0f / Constants.difficultyFactor);
             }
-            else if (PlayerPrefs.GetInt("difficulty") == 1)
+            else if (PlayerPrefs.GetInt("difficulty") == (int)Difficulty.medium)
             {
                 difficultyFactor = 1.0f;
             }
-            else if (PlayerPrefs.GetInt("difficulty") == 2)
+            else if (PlayerPrefs.GetInt("difficulty") == (int)Difficulty.hard)
             {
                 difficultyFactor = (1.0f * Constants.difficultyFactor);
             }
@@ -625,17 +625,17 @@ public class GameControl : MonoBehaviour
         finalScoreText.text = System.String.Empty + score;
         // Each difficulty keeps its own high score key, and only the key for the current
         // difficulty is compared and updated.
-        if (PlayerPrefs.GetInt("difficulty") == 0 && score > PlayerPrefs.GetInt("high score easy", 0)) // easy
+        if (PlayerPrefs.GetInt("difficulty") == (int)Difficulty.easy && score > PlayerPrefs.GetInt("high score easy", 0)) // easy
         {
             PlayerPrefs.SetInt("high score easy", score);
             newHighScoreBadge.SetActive(true);
         }
-        if (PlayerPrefs.GetInt("difficulty") == 1 && score > PlayerPrefs.GetInt("high score default", 0)) // normal
+        if (PlayerPrefs.GetInt("difficulty") == (int)Difficulty.medium && score > PlayerPrefs.GetInt("high score default", 0)) // normal
         {
             PlayerPrefs.SetInt("high score default", score);
             newHighScoreBadge.SetActive(true);
         }
-        if (PlayerPrefs.GetInt("difficulty") == 2 && score > PlayerPrefs.GetInt("high score difficult", 0)) // difficult
+        if (PlayerPrefs.GetInt("difficulty") == (int)Difficulty.hard && score > PlayerPrefs.GetInt("high score difficult", 0)) // difficult
         {
             PlayerPrefs.SetInt("high score difficult", score);
             newHighScoreBadge.SetActive(true);
