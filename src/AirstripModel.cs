@@ -325,9 +325,9 @@ public class AirstripModel : MonoBehaviour
 
 				if (item != null) {
 					if (takeoffDirection == EnemyBomber.RIGHT) {
-						item.transform.position = new Vector3 (this.transform.position.x - 9.5f, -0f, 0f);
+						item.transform.position = new Vector3 (this.transform.position.x - 9.5f, 0f, 0f);
 					} else {
-						item.transform.position = new Vector3 (this.transform.position.x + 9.5f, -0f, 0f);
+						item.transform.position = new Vector3 (this.transform.position.x + 9.5f, 0f, 0f);
 					}
 		
 					item.GetComponent<EnemyBomber> ().setFlightDirection (takeoffDirection);

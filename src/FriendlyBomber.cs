@@ -640,7 +640,7 @@ public class FriendlyBomber : MonoBehaviour
                 {
                     // Random.Range over ints returns 0 to 999. Values 976 to 999 pass, a 2.4%
                     // chance per tick for each enemy airstrip within 25 units horizontally.
-                    if (Random.Range(0, 1000) > 975f)
+                    if (Random.Range(0, 1000) > 975)
                     {
                         dropBomb();
                     }
